@@ -30,7 +30,7 @@ namespace TimeSignal
         protected override void OnPaint(PaintEventArgs e)
         {
             DateTime dt = DateTime.Now;
-            string ssss = string.Format("{0:00}:{1:00}", dt.Hour, dt.Minute);
+            string time = string.Format("{0:00}:{1:00}", dt.Hour, dt.Minute);
 
             Font font = new Font(this.TextFontName, this.TextFontSize, this.TextFontStyle);
 
@@ -47,7 +47,7 @@ namespace TimeSignal
             }
 
 
-            e.Graphics.DrawString(ssss, font, solidBrush, new Point(0, 0));
+            e.Graphics.DrawString(time, font, solidBrush, new Point(0, 0));
 
             font.Dispose();
             solidBrush.Dispose();
