@@ -80,8 +80,7 @@ namespace TimeSignal
                 this.StartX = Control.MousePosition.X;
                 this.StartY = Control.MousePosition.Y;
 
-                Point loc = new Point(this.Location.X + xmove, this.Location.Y + ymove);
-                this.Location = loc;
+                this.Location = new Point(this.Location.X + xmove, this.Location.Y + ymove);
             }
         }
 
